@@ -134,14 +134,14 @@ namespace Zones
 			{
 				// Пишем в КЛ
 				short[] data = new short[ZONES_DATA_LENGTH_ONCE];
-				// There are 120 transfers of two sprinklers each. The start register grows by one
-				// per transfer, not by 32, so sprinklers 5 and 6 go to 1026. Reading uses the same
+				// There are 120 transfers of two sprinklers each. The start register grows by 32
+				// per transfer, so sprinklers 5 and 6 go to 1088. Reading uses the same
 				// addressing, so change both together.
 				for (int i = 0; i < ADDRESS_LENGTH / 2; i++)
 				{
 					commands[i * 2].CopyTo(data, 0);
 					commands[i * 2 + 1].CopyTo(data, COMMANDS_LENGTH);
-					if (!mb.SendFc16(address, (ushort)(ZONES_DATA_START + i), (ushort)ZONES_DATA_LENGTH_ONCE, data))
+					if (!mb.SendFc16(address, (ushort)(ZONES_DATA_START + i * ZONES_DATA_LENGTH_ONCE), (ushort)ZONES_DATA_LENGTH_ONCE, data))
 					{
 						OnChangeStatus(mb.modbusStatus);
 						mb.Close();
@@ -153,7 +153,7 @@ namespace Zones
 					// Each block is read back at once and compared word by word. The first
 					// mismatch stops the write, and blocks written before it stay in the
 					// controller.
-					if (!mb.SendFc3(address, (ushort)(ZONES_DATA_START + i), (ushort)ZONES_DATA_LENGTH_ONCE, ref ReadData))
+					if (!mb.SendFc3(address, (ushort)(ZONES_DATA_START + i * ZONES_DATA_LENGTH_ONCE), (ushort)ZONES_DATA_LENGTH_ONCE, ref ReadData))
 					{
 						OnChangeStatus(mb.modbusStatus);
 						mb.Close();
@@ -201,7 +201,7 @@ namespace Zones
 				for (int i = 0; i < ADDRESS_LENGTH / 2; i++)
 				{
 					// Any failed read discards what was already read and returns null.
-					if (!mb.SendFc3(address, (ushort)(ZONES_DATA_START + i), dataLength, ref commands))
+					if (!mb.SendFc3(address, (ushort)(ZONES_DATA_START + i * ZONES_DATA_LENGTH_ONCE), dataLength, ref commands))
 					{
 						OnChangeStatus(mb.modbusStatus);
 						mb.Close();
