@@ -354,7 +354,7 @@ namespace TestKL {
 		/// Подать команду
 		/// </summary>
 		public override void Execute() {
-			var baseAdrress = (ushort) (0x039E + ((GetAddress().addr / 16) * 2));
+			var baseAdrress = (ushort) (0x039E + (GetAddress().addr / 16));
 			try {
 				var response = mb.ReadHoldingRegisters(GetAddress().KL, baseAdrress, 1);
 
@@ -477,9 +477,7 @@ namespace TestKL {
 					else
 						mask = 0x0100;
 
-					// The bit layout matches RegimeCommand, but these registers are indexed by
-					// addr/16 consecutively and not spaced two apart. Bits are only cleared, so
-					// sensors outside states are left as they were.
+					// Bits are only cleared, so sensors outside states are left as they were.
 					resp[s.Address.addr / 16] = (ushort) (resp[s.Address.addr / 16] & ~(mask << s.Address.addr % 8));
 				}
 				mb.WriteMultipleRegisters(GetAddress().KL, 38 * 16 + 318, resp);
