@@ -8,6 +8,7 @@ using Modbus.Device;
 
 namespace TestKL
 {
+	// Вызовы окна, которые команды (ClientCommands.cs) делают из фонового потока.
 	public delegate void GUILog(byte kl, string message, bool error);
 	public delegate void GUIStates(byte kl, StateStruct[] states);
 	public delegate void GUIUpdateAmperage(byte kl, byte amperage);
