@@ -129,7 +129,10 @@ namespace Zones
 				{
 					if (reader != null)
 						reader.Close();
-					MessageBox.Show("Ошибка: ороситель № " + StrNumError + ", команда № " + CommandNumError + " — недопустимый символ!");
+					if (ex is FormatException || ex is OverflowException)
+						MessageBox.Show("Ошибка: ороситель № " + StrNumError + ", команда № " + CommandNumError + " — недопустимый символ!");
+					else
+						MessageBox.Show("Ошибка: " + ex.Message);
 				}
 				
 								
@@ -243,7 +246,7 @@ namespace Zones
 			if (this.InvokeRequired)
 			{
 				StatusDelegate d = new StatusDelegate(OneStep);
-				this.Invoke(d);
+				this.Invoke(d, status);
 				return;
 			}
 			toolStripStatusLabelStatus.Text = status;

@@ -36,10 +36,11 @@ namespace TestKL
 
             this.KL = kl;
 
-            // Events fire only on change, so the initial colour and shade are applied here by
-            // hand; poll state is not, leaving the checkbox unchecked until the first event.
+            // Events fire only on change, so the initial colour, shade and poll flag are applied
+            // here by hand.
             KL_ConnectionStateChanged(kl.Address, kl.State);
             KL_SelectStateChanged(kl.Address, kl.SelectState);
+            KL_PollStateChanged(kl.Address, kl.PollState);
         }
         #region Events
 
