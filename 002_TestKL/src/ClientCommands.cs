@@ -39,8 +39,8 @@ namespace TestKL {
 	};
 
 	internal abstract class CommandClass {
-		protected CommandClass(byte LK, byte Address, IModbusSerialMaster mb, GUILog DoGUILog, GUIStates DoGUIStates) {
-			this.address.KL = LK;
+		protected CommandClass(byte KL, byte Address, IModbusSerialMaster mb, GUILog DoGUILog, GUIStates DoGUIStates) {
+			this.address.KL = KL;
 			this.address.addr = Address;
 			this.mb = mb;
 			this.DoGUILog += DoGUILog;
@@ -80,10 +80,10 @@ namespace TestKL {
 		///<summary>
 		/// Конструктор
 		///</summary>
-		public CheckCommand(byte LK, byte Address, IModbusSerialMaster mb,
+		public CheckCommand(byte KL, byte Address, IModbusSerialMaster mb,
 				GUILog DoGUILog, GUIStates DoGUIStates,
 				GUIUpdateAmperage doGUIUpdateAmperage, GUIUpdateKLState doGUIUpdateKLState) :
-			base(LK, Address, mb, DoGUILog, DoGUIStates) {
+			base(KL, Address, mb, DoGUILog, DoGUIStates) {
 			this.DoGUIUpdateAmperage = doGUIUpdateAmperage;
 			this.DoGUIUpdateKLState = doGUIUpdateKLState;
 		}
@@ -214,10 +214,10 @@ namespace TestKL {
 		/// <summary>
 		/// Констркутор
 		/// </summary>
-		public SyncCommand(byte LK, byte Address, IModbusSerialMaster mb,
+		public SyncCommand(byte KL, byte Address, IModbusSerialMaster mb,
 				GUILog DoGUILog, GUIStates DoGUIStates)
 			: base(
-				LK,
+				KL,
 				Address,
 				mb,
 				DoGUILog,
@@ -283,10 +283,10 @@ namespace TestKL {
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public CommandCommand(byte LK, byte Address, IModbusSerialMaster mb,
+		public CommandCommand(byte KL, byte Address, IModbusSerialMaster mb,
 				GUILog DoGUILog, GUIStates DoGUIStates)
 			: base(
-				LK,
+				KL,
 				Address,
 				mb,
 				DoGUILog,
@@ -298,9 +298,9 @@ namespace TestKL {
 		public override void Execute() {
 			// Each 16-bit register holds 16 sensors, so sensor 37 is in the register at 0x037E +
 			// 2*2. Registers are spaced two apart, so sensor blocks of 16 never share a register.
-			var baseAdrress = (ushort) (0x037E + ((GetAddress().addr / 16) * 2));
+			var baseAddress = (ushort) (0x037E + ((GetAddress().addr / 16) * 2));
 			try {
-				var response = mb.ReadHoldingRegisters(GetAddress().KL, baseAdrress, 1);
+				var response = mb.ReadHoldingRegisters(GetAddress().KL, baseAddress, 1);
 
 				ushort condition;
 				// Within a register, sensors 0-7 of the block use the high byte and sensors 8-15
@@ -317,7 +317,7 @@ namespace TestKL {
 				// result.
 				response[0] ^= condition;
 
-				mb.WriteMultipleRegisters(GetAddress().KL, baseAdrress, response);
+				mb.WriteMultipleRegisters(GetAddress().KL, baseAddress, response);
 				DoGUILog.Invoke(GetAddress().KL, "[" + GetAddress().addr + " ] " + ((response[0] & condition) != 0 ? "Подать команду" : "Снять команду"), false);
 			}
 			catch(Exception ex) {
@@ -341,10 +341,10 @@ namespace TestKL {
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public RegimeCommand(byte LK, byte Address, IModbusSerialMaster mb,
+		public RegimeCommand(byte KL, byte Address, IModbusSerialMaster mb,
 				GUILog DoGUILog, GUIStates DoGUIStates)
 			: base(
-				LK,
+				KL,
 				Address,
 				mb,
 				DoGUILog,
@@ -354,9 +354,9 @@ namespace TestKL {
 		/// Подать команду
 		/// </summary>
 		public override void Execute() {
-			var baseAdrress = (ushort) (0x039E + (GetAddress().addr / 16));
+			var baseAddress = (ushort) (0x039E + (GetAddress().addr / 16));
 			try {
-				var response = mb.ReadHoldingRegisters(GetAddress().KL, baseAdrress, 1);
+				var response = mb.ReadHoldingRegisters(GetAddress().KL, baseAddress, 1);
 
 				// condition is a short here. 0x0100 << 7 = 0x8000 still fits because the int
 				// result is cast back, and the ushort cast keeps the bit pattern for the XOR.
@@ -369,7 +369,7 @@ namespace TestKL {
 
 				response[0] ^= (ushort) condition;
 
-				mb.WriteMultipleRegisters(GetAddress().KL, baseAdrress, response);
+				mb.WriteMultipleRegisters(GetAddress().KL, baseAddress, response);
 				var status = new StateStruct[1];
 				status[0].Address.KL = GetAddress().KL;
 				status[0].Address.addr = GetAddress().addr;
@@ -401,10 +401,10 @@ namespace TestKL {
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public RegimeAllCommand(byte LK, bool on, IModbusSerialMaster mb,
+		public RegimeAllCommand(byte KL, bool on, IModbusSerialMaster mb,
 				GUILog DoGUILog, GUIStates DoGUIStates)
 			: base(
-				LK,
+				KL,
 				1,
 				mb,
 				DoGUILog,
@@ -452,10 +452,10 @@ namespace TestKL {
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public FaultOffCommand(byte LK, IModbusSerialMaster mb, StateStruct[] states,
+		public FaultOffCommand(byte KL, IModbusSerialMaster mb, StateStruct[] states,
 				GUILog DoGUILog, GUIStates DoGUIStates)
 			: base(
-				LK,
+				KL,
 				1,
 				mb,
 				DoGUILog,
@@ -470,8 +470,8 @@ namespace TestKL {
 			try {
 				var resp = mb.ReadHoldingRegisters(GetAddress().KL, 38 * 16 + 318, 16);
 				DoGUILog.Invoke(GetAddress().KL, "Все неисправные снять с охраны", false);
-				foreach(var v in states) {
-					var s = v; short mask;
+				foreach(var s in states) {
+					short mask;
 					if((s.Address.addr / 8 & 1) != 0)
 						mask = 0x0001;
 					else
@@ -505,10 +505,10 @@ namespace TestKL {
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public RequestRelayCommand(byte LK, IModbusSerialMaster mb,
+		public RequestRelayCommand(byte KL, IModbusSerialMaster mb,
 				GUILog DoGUILog)
 			: base(
-				LK,
+				KL,
 				0,
 				mb,
 				DoGUILog,
@@ -546,10 +546,10 @@ namespace TestKL {
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public RelayCommand(byte LK, IModbusSerialMaster mb,
+		public RelayCommand(byte KL, IModbusSerialMaster mb,
 				GUILog DoGUILog)
 			: base(
-				LK,
+				KL,
 				0,
 				mb,
 				DoGUILog,
@@ -590,10 +590,10 @@ namespace TestKL {
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public RequestAutoCommand(byte LK, IModbusSerialMaster mb,
+		public RequestAutoCommand(byte KL, IModbusSerialMaster mb,
 				GUILog DoGUILog, GUIStates DoGUIStates)
 			: base(
-				LK,
+				KL,
 				0,
 				mb,
 				DoGUILog,
@@ -627,14 +627,14 @@ namespace TestKL {
 	/// <summary>
 	/// Команда запроса вспомогательной информации
 	/// </summary>
-	internal class RequesеAuxiliaryInfoCommand : CommandClass {
+	internal class RequestAuxiliaryInfoCommand : CommandClass {
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public RequesеAuxiliaryInfoCommand(byte LK, IModbusSerialMaster mb,
+		public RequestAuxiliaryInfoCommand(byte KL, IModbusSerialMaster mb,
 				GUILog DoGUILog, GUIStates DoGUIStates)
 			: base(
-				LK,
+				KL,
 				0,
 				mb,
 				DoGUILog,
@@ -676,10 +676,10 @@ namespace TestKL {
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public ResetAutoCommand(byte LK, IModbusSerialMaster mb,
+		public ResetAutoCommand(byte KL, IModbusSerialMaster mb,
 				GUILog DoGUILog)
 			: base(
-				LK,
+				KL,
 				0,
 				mb,
 				DoGUILog,
@@ -692,7 +692,7 @@ namespace TestKL {
 			try {
 				var resp = mb.ReadHoldingRegisters(GetAddress().KL, 38 * 16 + 356, 1);
 				// Only the low byte is written back with bit 0 flipped. The high byte, which
-				// RequesеAuxiliaryInfoCommand reports, is written as zero.
+				// RequestAuxiliaryInfoCommand reports, is written as zero.
 				mb.WriteSingleRegister(GetAddress().KL, 38 * 16 + 356, (ushort) ((resp[0] & 0xFF) ^ 1));
 				DoGUILog.Invoke(
 						GetAddress().KL,
@@ -721,10 +721,10 @@ namespace TestKL {
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public SetKLAddress(byte LK, byte NewKL, IModbusSerialMaster mb,
+		public SetKLAddress(byte KL, byte NewKL, IModbusSerialMaster mb,
 				GUILog DoGUILog)
 			: base(
-				LK,
+				KL,
 				0,
 				mb,
 				DoGUILog,

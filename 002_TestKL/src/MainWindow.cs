@@ -259,7 +259,7 @@ namespace TestKL
 
 		private void infoButton_Click(object sender, EventArgs e)
 		{
-			Send(kl => new RequesеAuxiliaryInfoCommand(kl, mb, Log, States));
+			Send(kl => new RequestAuxiliaryInfoCommand(kl, mb, Log, States));
 		}
 
 		private void addressButton_Click(object sender, EventArgs e)

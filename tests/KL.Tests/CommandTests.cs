@@ -241,7 +241,7 @@ namespace KL.Tests
 		{
 			registers[964] = 0x2A01;
 
-			new RequesеAuxiliaryInfoCommand(1, mb, Log, States).Execute();
+			new RequestAuxiliaryInfoCommand(1, mb, Log, States).Execute();
 
 			Assert.Equal(new[] { State(0, 0x2A) }, states);
 		}
