@@ -102,19 +102,16 @@ namespace Zones
 							{	// читаем команды
 								StrNumError = i + 1;
 								CommandNumError = k;
-								byte dt;
+								byte cell;
 								// A blank or absent cell is stored as 0xFF, which the save routine
 								// writes back as a blank cell.
 								if ((k >= StrArr.Length) || (StrArr[k] == ""))
-									dt = 0xFF;
+									cell = 0xFF;
 								else
-									dt = Convert.ToByte(StrArr[k]);
-								command[(k - 1) / 2] += dt;
-								if (k % 2 != 0)shiftl();
-								void shiftl()
-								{
+									cell = Convert.ToByte(StrArr[k]);
+								command[(k - 1) / 2] += cell;
+								if (k % 2 != 0)
 									command[(k - 1) / 2] <<= 8;
-								}
 							}
 						}
 						// The CRC is taken over all 16 words while word 15 is still zero.
@@ -151,7 +148,7 @@ namespace Zones
 				// Writing makes two status callbacks per block of two sprinklers (write, then
 				// read-back). With 120 blocks that is 240 steps, while verify and save make one
 				// callback per block, hence 120.
-				progressBar1.Maximum = 240;
+				progressBar1.Maximum = ZonesClass.ADDRESS_LENGTH;
 				toolStripStatusLabelStatus.Text = "Запись информации";
 				progressBar1.Value = 0;
 				if (ZonesCommands.WriteZoneCommands(commands))
@@ -170,7 +167,7 @@ namespace Zones
 			short[][] commands = GetDataFromFile();
 			if (commands != null)
 			{
-				progressBar1.Maximum = 120;
+				progressBar1.Maximum = ZonesClass.ADDRESS_LENGTH / 2;
 				toolStripStatusLabelStatus.Text = "Проверка информации";
 				progressBar1.Value = 0;
 				if (ZonesCommands.VerifyZoneCommands(commands))
@@ -194,7 +191,7 @@ namespace Zones
 				if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 				{
 					labelFileName.Text = saveFileDialog1.FileName;
-					progressBar1.Maximum = 120;
+					progressBar1.Maximum = ZonesClass.ADDRESS_LENGTH / 2;
 					toolStripStatusLabelStatus.Text = "Сохранение информации";
 					progressBar1.Value = 0;
 					short[][] commands = ZonesCommands.ReadZoneCommands();

@@ -84,9 +84,9 @@ namespace Zones
 
 		#endregion Методы работы с COM-портом
 
-		internal void SetKLAddress(byte b)
+		internal void SetKLAddress(byte address)
 		{
-			KLAddress = b;
+			KLAddress = address;
 		}
 
 		/// <summary>
@@ -127,7 +127,6 @@ namespace Zones
 		/// <returns>TRUE - данные успешно записаны в КЛ</returns>
 		internal bool WriteZoneCommands(short[][] commands)
 		{
-			byte address = KLAddress;
 			// The port is opened for each operation at 19200 baud, 8 data bits, no parity and two
 			// stop bits, and closed on every return path.
 			if (mb.Open(port, 19200, 8, System.IO.Ports.Parity.None, System.IO.Ports.StopBits.Two))
@@ -141,7 +140,7 @@ namespace Zones
 				{
 					commands[i * 2].CopyTo(data, 0);
 					commands[i * 2 + 1].CopyTo(data, COMMANDS_LENGTH);
-					if (!mb.SendFc16(address, (ushort)(ZONES_DATA_START + i * ZONES_DATA_LENGTH_ONCE), (ushort)ZONES_DATA_LENGTH_ONCE, data))
+					if (!mb.SendFc16(KLAddress, (ushort)(ZONES_DATA_START + i * ZONES_DATA_LENGTH_ONCE), ZONES_DATA_LENGTH_ONCE, data))
 					{
 						OnChangeStatus(mb.modbusStatus);
 						mb.Close();
@@ -149,11 +148,11 @@ namespace Zones
 					}
 					OnChangeStatus(mb.modbusStatus);
 
-					short[] ReadData = new short[ZONES_DATA_LENGTH_ONCE];
+					short[] readData = new short[ZONES_DATA_LENGTH_ONCE];
 					// Each block is read back at once and compared word by word. The first
 					// mismatch stops the write, and blocks written before it stay in the
 					// controller.
-					if (!mb.SendFc3(address, (ushort)(ZONES_DATA_START + i * ZONES_DATA_LENGTH_ONCE), (ushort)ZONES_DATA_LENGTH_ONCE, ref ReadData))
+					if (!mb.SendFc3(KLAddress, (ushort)(ZONES_DATA_START + i * ZONES_DATA_LENGTH_ONCE), ZONES_DATA_LENGTH_ONCE, ref readData))
 					{
 						OnChangeStatus(mb.modbusStatus);
 						mb.Close();
@@ -162,7 +161,7 @@ namespace Zones
 					OnChangeStatus(mb.modbusStatus);
 					for (int j = 0; j < ZONES_DATA_LENGTH_ONCE; j++)
 					{
-						if (data[j] != ReadData[j])
+						if (data[j] != readData[j])
 						{
 							OnChangeStatus("Ошибка проверки");
 							mb.Close();
@@ -190,18 +189,16 @@ namespace Zones
 		internal short[][] ReadZoneCommands()
 		{
 			short[][] returned = new short[ADDRESS_LENGTH][];
-			byte address = KLAddress;
 			if (mb.Open(port, 19200, 8, System.IO.Ports.Parity.None, System.IO.Ports.StopBits.Two))
 			{
 				short[] commands;
 
-				ushort dataLength = ZONES_DATA_LENGTH_ONCE;
 				// Читаем из КЛ
 				commands = new short[ZONES_DATA_LENGTH_ONCE];
 				for (int i = 0; i < ADDRESS_LENGTH / 2; i++)
 				{
 					// Any failed read discards what was already read and returns null.
-					if (!mb.SendFc3(address, (ushort)(ZONES_DATA_START + i * ZONES_DATA_LENGTH_ONCE), dataLength, ref commands))
+					if (!mb.SendFc3(KLAddress, (ushort)(ZONES_DATA_START + i * ZONES_DATA_LENGTH_ONCE), ZONES_DATA_LENGTH_ONCE, ref commands))
 					{
 						OnChangeStatus(mb.modbusStatus);
 						mb.Close();
@@ -230,22 +227,22 @@ namespace Zones
 		/// <summary>
 		/// Проверяет, правильно ли записаны команды в КЛ.
 		/// </summary>
-		/// <param name="p">Команды, с которыми сверяется содержимое КЛ.</param>
+		/// <param name="commands">Команды, с которыми сверяется содержимое КЛ.</param>
 		/// <returns>TRUE - команды в КЛ совпадают с переданными</returns>
-		internal bool VerifyZoneCommands(short[][] p)
+		internal bool VerifyZoneCommands(short[][] commands)
 		{
 			// Reads the whole controller table first, then compares every word including the CRC
 			// word. A failed read or a different length returns false.
 			short[][] kl = ReadZoneCommands();
-			if ((p != null) && (kl != null))
+			if ((commands != null) && (kl != null))
 			{
-				if (p.Length == kl.Length)
+				if (commands.Length == kl.Length)
 				{
 					for (int i = 0; i < ADDRESS_LENGTH; i++)
 					{
 						for (int j = 0; j < COMMANDS_LENGTH; j++)
 						{
-							if (p[i][j] != kl[i][j])
+							if (commands[i][j] != kl[i][j])
 							{
 								return false;
 							}
