@@ -12,8 +12,8 @@ if [ "$1" = test ]; then
 	exec dotnet test KL.slnx
 fi
 case "$1" in
-	zones) program=001_Zones/src/bin/Debug/net48/Zones.exe ;;
-	testkl) program=002_TestKL/src/bin/Debug/net48/TestKL.exe ;;
+	zones) program=Zones/bin/Debug/net48/Zones.exe ;;
+	testkl) program=TestKL/bin/Debug/net48/TestKL.exe ;;
 	*) echo "usage: bash run.sh test | zones UNIT... | testkl UNIT..." >&2; exit 2 ;;
 esac
 shift
